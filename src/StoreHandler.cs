@@ -22,6 +22,9 @@ public class StoreHandler : MonoBehaviour {
     public Image[] locksQualifier;
     public Image[] locksGroup;
     public static Image finalopponent;
+    // The knockout menu's semifinal and final opponent images, copied into the statics in Start.
+    public Image[] semifinalOpponentImages;
+    public Image finalOpponentImage;
     private int finalist;
     private List<Sprite> knockeoutTeamFlags = new List<Sprite>();
     public GameObject[] flagsP;
@@ -54,6 +57,8 @@ public class StoreHandler : MonoBehaviour {
         // knockout menu.
         levelcounter = PlayerPrefs.GetInt ("levelnum", 0);
 		print (levelcounter);
+        Semifianlopponent = semifinalOpponentImages;
+        finalopponent = finalOpponentImage;
 
         // Every option is hidden first so that only the entry at index 0, switched on below, is
         // visible in each picker.

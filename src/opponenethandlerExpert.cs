@@ -55,13 +55,12 @@ public class opponenethandlerExpert : MonoBehaviour {
 		
 	}
 void setflagsAI(){
-		// Uses the flagsP texture whose name equals the StoreHandler image's name. Without a
-		// match, opponentFlags keeps its earlier value, null on the first call, and that is what
-		// gets applied.
+		// Uses the flagsP texture whose name equals the name of the sprite the StoreHandler image
+		// shows.
 		if(levelnum==7){
 			oppoflags=StoreHandler.knockoutteams [0].GetComponent<Image> ();
 			for( int i=0;i<flagsP.Length;i++){
-				if(flagsP[i].name == oppoflags.name){
+				if(flagsP[i].name == oppoflags.sprite.name){
 					opponentFlags=flagsP[i];
 				}}
 			for(int j=0;j<opponents.Length;j++){
@@ -71,7 +70,7 @@ void setflagsAI(){
 	else if(levelnum==8){
 			oppoflags=StoreHandler.Semifianlopponent[0];
 			for( int i=0;i<flagsP.Length;i++){
-				if(flagsP[i].name == oppoflags.name){
+				if(flagsP[i].name == oppoflags.sprite.name){
 					opponentFlags=flagsP[i];
 				}}
 			for( int i=0;i<opponents.Length;i++){
@@ -81,7 +80,7 @@ void setflagsAI(){
 		else if(levelnum==9){
 			oppoflags = StoreHandler.finalopponent;
 			for( int i=0;i<flagsP.Length;i++){
-				if(flagsP[i].name == oppoflags.name){
+				if(flagsP[i].name == oppoflags.sprite.name){
 					opponentFlags=flagsP[i];
 				}}
 			for(int i=0;i<opponents.Length;i++){
