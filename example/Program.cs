@@ -143,7 +143,7 @@ public static class Program
             + ", ball at " + Scenes.Ball.transform.position + ", player 0 at " + Scenes.Players[0].transform.position + ", opponent 0 at " + Scenes.Opponents[0].transform.position);
     }
 
-    private static void Flick(GameObject piece)
+    public static void Flick(GameObject piece)
     {
         var press = Camera.main.WorldToScreenPoint(piece.transform.position);
         Input.mousePosition = press;
