@@ -26,18 +26,20 @@ public class MatchTests : Play
 
     private static void RunToResult() => FramesWhile(() => !Menu.LevelCompleteMenu.gameObject.activeSelf);
 
-    [Fact]
-    public void Match_starts_with_the_ball_pieces_flags_and_rings_in_place()
+    [Theory]
+    [InlineData(1, "Italy")]
+    [InlineData(4, "Brazil")]
+    public void Match_starts_with_the_ball_pieces_flags_and_rings_in_place(int scene, string opponentFlag)
     {
         PlayerPrefs.SetInt("FormP", 1);
         PlayerPrefs.SetInt("flagP", 2);
         PlayerPrefs.SetInt("FormAI", 2);
-        Open(1);
+        Open(scene);
         Assert.Equal(new Vector3(0f, 0f, 0f), Scenes.Ball.transform.position);
         Assert.Equal(Positions(Scenes.Game.GetComponent<HandleFormationP>().jagged[1].formations), Positions(Scenes.Players));
         Assert.Equal(Positions(GameObject.FindGameObjectWithTag("opponentHandler").GetComponent<HandleFormation>().jagged[2].formations), Positions(Scenes.Opponents));
         Assert.All(Scenes.Players, p => Assert.Equal("Spain", Flag(p)));
-        Assert.All(Scenes.Opponents, o => Assert.Equal("Italy", Flag(o)));
+        Assert.All(Scenes.Opponents, o => Assert.Equal(opponentFlag, Flag(o)));
         Assert.True(RingsShown(Scenes.Players));
         Assert.True(RingsHidden(Scenes.Opponents));
     }
