@@ -205,5 +205,5 @@ public static class Program
 
     private static string Shown(GameObject[] entries) => entries.Single(e => e.activeSelf).name;
 
-    private static string Flag(GameObject piece) => piece.GetComponent<MeshRenderer>().material.mainTexture?.name ?? "no flag";
+    public static string Flag(GameObject piece) => piece.GetComponent<MeshRenderer>().material.mainTexture?.name ?? "no flag";
 }

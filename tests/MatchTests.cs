@@ -38,8 +38,8 @@ public class MatchTests : Play
         Assert.Equal(new Vector3(0f, 0f, 0f), Scenes.Ball.transform.position);
         Assert.Equal(Positions(Scenes.Game.GetComponent<HandleFormationP>().jagged[1].formations), Positions(Scenes.Players));
         Assert.Equal(Positions(GameObject.FindGameObjectWithTag("opponentHandler").GetComponent<HandleFormation>().jagged[2].formations), Positions(Scenes.Opponents));
-        Assert.All(Scenes.Players, p => Assert.Equal("Spain", Flag(p)));
-        Assert.All(Scenes.Opponents, o => Assert.Equal(opponentFlag, Flag(o)));
+        Assert.All(Scenes.Players, p => Assert.Equal("Spain", Program.Flag(p)));
+        Assert.All(Scenes.Opponents, o => Assert.Equal(opponentFlag, Program.Flag(o)));
         Assert.True(RingsShown(Scenes.Players));
         Assert.True(RingsHidden(Scenes.Opponents));
     }
@@ -58,7 +58,7 @@ public class MatchTests : Play
         PlayerPrefs.SetInt("levelnum", level);
         PlayerPrefs.SetInt("flagAI", 5);
         Open(scene);
-        Assert.All(Scenes.Opponents, o => Assert.Equal(flag, Flag(o)));
+        Assert.All(Scenes.Opponents, o => Assert.Equal(flag, Program.Flag(o)));
     }
 
     [Fact]

@@ -155,6 +155,6 @@ public class MenuTests : Play
         var shown = level == 7 ? Sprites("knockoutteam")[0] : level == 8 ? Store.semifinalOpponentImages[0].sprite : Store.finalOpponentImage.sprite;
         Store.onKnockout();
         Engine.Frame(2);
-        Assert.All(Scenes.Opponents, o => Assert.Equal(shown.name, Flag(o)));
+        Assert.All(Scenes.Opponents, o => Assert.Equal(shown.name, Program.Flag(o)));
     }
 }

@@ -23,8 +23,6 @@ public abstract class Play
 
     protected static Vector3 Velocity(GameObject body) => body.GetComponent<Rigidbody>().velocity;
 
-    protected static string Flag(GameObject piece) => piece.GetComponent<MeshRenderer>().material.mainTexture?.name;
-
     protected static bool RingsShown(GameObject[] pieces) => pieces.All(p => p.transform.Find("ring").gameObject.activeSelf);
 
     protected static bool RingsHidden(GameObject[] pieces) => pieces.All(p => !p.transform.Find("ring").gameObject.activeSelf);
