@@ -198,6 +198,8 @@ public class GameHandlerSP : MonoBehaviour
             {
                 playerturn = true;
             }
+            enableringsPlayer();
+            disableringsOpponent();
             timereset();
         }
     }

@@ -109,7 +109,7 @@ public class MenuHandler : MonoBehaviour {
             resulttext.text = "Match Draw";
         }
         gameended = true;
-        SelvatroAds.ShowInterstitial();
+        if (PlayerPrefs.GetInt("ShowAds", 1) != 0) SelvatroAds.ShowInterstitial();
     }
     private void disableinGame()
     {

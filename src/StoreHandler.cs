@@ -60,8 +60,8 @@ public class StoreHandler : MonoBehaviour {
         Semifianlopponent = semifinalOpponentImages;
         finalopponent = finalOpponentImage;
 
-        // Every option is hidden first so that only the entry at index 0, switched on below, is
-        // visible in each picker.
+        // Every option is hidden first so that only the entry at each current index, switched on
+        // below, is visible in each picker.
         disableflagP();
         disableformP();
         disableDuration();
@@ -74,13 +74,13 @@ public class StoreHandler : MonoBehaviour {
 
        
 
-        currentflagP = 0;
+        currentflagP = PlayerPrefs.GetInt("flagP", 0);
         currentflagAI = 0;
         currformP = 0;
         currformAI = 0;
         currduration = 0;
-        // Must run after the indices are reset to 0, since it shows the entry at each current
-        // index.
+        // Must run after the indices are reset (the player's flag to the saved one), since it shows
+        // the entry at each current index.
         tournamentStart();
         SPStart();
 
@@ -536,9 +536,9 @@ public class StoreHandler : MonoBehaviour {
     void semifinalOpponents()
     {
         // opponents for semifinals
-        semiopponent1 = Random.Range(1, 2);
-        semiopponent2 = Random.Range(3, 4);
-        semiopponent3 = Random.Range(5, 6);
+        semiopponent1 = Random.Range(1, 3);
+        semiopponent2 = Random.Range(3, 5);
+        semiopponent3 = Random.Range(5, 7);
 
         Semifianlopponent[0].sprite = knockoutteams[semiopponent1].GetComponent<Image>().sprite;
         Semifianlopponent[1].sprite = knockoutteams[semiopponent2].GetComponent<Image>().sprite;
@@ -548,7 +548,7 @@ public class StoreHandler : MonoBehaviour {
     // opponents for finals
     void finalOpponent()
     {
-        finalist = Random.Range(1, 2); 
+        finalist = Random.Range(1, 3); 
         finalopponent.sprite = Semifianlopponent[finalist].sprite;
     }
 
@@ -567,6 +567,7 @@ public class StoreHandler : MonoBehaviour {
     /// </summary>
     void fillKnockoutTeamsArray()
     {
+        knockeoutTeamFlags.Clear();
         currentflagP = PlayerPrefs.GetInt("flagP", 0);
         playerFlag = this.flagsP[currentflagP].GetComponent<Image>().sprite;
 

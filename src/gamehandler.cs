@@ -208,6 +208,8 @@ public class gamehandler : MonoBehaviour {
             {
                 playerturn = true;
             }
+            enableringsPlayer();
+            disableringsOpponent();
             timereset();
         }
         

@@ -120,13 +120,13 @@ void setflagsAI(){
 					opponent.GetComponent<Rigidbody> ().AddForce (new Vector3 (forcdir.x+ dotpr*-0.1f,forcdir.y,forcdir.z)*50f, ForceMode.Impulse);
 					} else if (dotpr > 0) {
 			// Within 2 units of either post in x, the shot goes along forcdir at 50. Whenever this
-			// test fails, the next one always holds. The impulse is then post's x and y times 1.5,
-			// wherever the opponent stands.
+			// test fails, the next one always holds. The impulse is then the opponent-to-post
+			// offset in x and z times 1.5.
 			if(football.transform.position.x <playerpost.transform.position.x + 2 || football.transform.position.x > post.transform.position.x - 2){
 				opponent.GetComponent<Rigidbody>().AddForce(new Vector3(forcdir.x,forcdir.y,forcdir.z)*50f, ForceMode.Impulse);
 			}
 			else if(football.transform.position.x > playerpost.transform.position.x + 1 || football.transform.position.x < post.transform.position.x - 1){
-				opponent.GetComponent<Rigidbody>().AddForce(new Vector3(post.transform.position.x,0,post.transform.position.y)*1.5f,ForceMode.Impulse);
+				opponent.GetComponent<Rigidbody>().AddForce(new Vector3(post.transform.position.x-opponent.transform.position.x,0,post.transform.position.z-opponent.transform.position.z)*1.5f,ForceMode.Impulse);
 			}
 					} else if (dotpr == -1) {
 						opponent.GetComponent<Rigidbody>().AddForce(new Vector3(forcdir.x,forcdir.y,forcdir.z)*50f, ForceMode.Impulse);

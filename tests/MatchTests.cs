@@ -73,21 +73,25 @@ public class MatchTests : Play
         Assert.Equal(Positions(formations[1].formations), Positions(Scenes.Opponents));
     }
 
-    [Fact]
-    public void Turn_clock_gives_the_player_10_s_then_the_computer_5_s()
+    [Theory]
+    [InlineData(2)]
+    [InlineData(4)]
+    public void Turn_clock_gives_the_player_10_s_then_the_computer_5_s(int scene)
     {
-        Open(2);
-        var game = Scenes.Game.GetComponent<gamehandler>();
+        Open(scene);
+        Func<bool> playerturn = scene == 4 ? () => Scenes.Game.GetComponent<GameHandlerSP>().playerturn : () => Scenes.Game.GetComponent<gamehandler>().playerturn;
         // Square to the line from the player's goal through the ball, the computer's shot has no force.
         foreach (var opponent in Scenes.Opponents)
         {
             opponent.transform.position = new Vector3(0f, 0f, 3f);
         }
-        Assert.InRange(FramesWhile(() => game.playerturn), 498, 500);
+        Assert.InRange(FramesWhile(playerturn), 498, 500);
         Assert.True(RingsShown(Scenes.Opponents));
         Assert.True(RingsHidden(Scenes.Players));
-        Assert.InRange(FramesWhile(() => !game.playerturn), 249, 251);
+        Assert.InRange(FramesWhile(() => !playerturn()), 249, 251);
         Assert.All(Scenes.Opponents, o => Assert.Equal(new Vector3(0f, 0f, 0f), Velocity(o)));
+        Assert.True(RingsShown(Scenes.Players));
+        Assert.True(RingsHidden(Scenes.Opponents));
     }
 
     [Fact]
@@ -152,7 +156,7 @@ public class MatchTests : Play
     }
 
     [Theory]
-    [InlineData(0f, 15f, 0f)]
+    [InlineData(0f, 19.5f, -6f)]
     [InlineData(9f, 47.434f, -15.811f)]
     public void Expert_shoots_straight_near_a_post_and_at_the_post_elsewhere(float ball, float x, float z)
     {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -124,13 +125,24 @@ public class MenuTests : Play
     {
         PlayerPrefs.SetInt("levelnum", 9);
         PlayerPrefs.SetInt("flagP", 4);
-        Open(0);
-        Store.onPlayConfigMenu();
-        var teams = Sprites("knockoutteam");
-        Assert.Equal(Scenes.Sprites.Where(s => s.name != "Italy"), teams);
-        Assert.Equal(new[] { teams[1], teams[3], teams[5] }, Store.semifinalOpponentImages.Select(i => i.sprite));
-        Assert.Equal(teams[3], Store.finalOpponentImage.sprite);
-        Assert.All(Sprites("playerPos"), s => Assert.Equal("Italy", s.name));
+        var semifinalists = new[] { new HashSet<Sprite>(), new HashSet<Sprite>(), new HashSet<Sprite>() };
+        var finalists = new HashSet<int>();
+        for (int run = 0; run < 40; run++)
+        {
+            Open(0);
+            Store.onPlayConfigMenu();
+            var teams = Sprites("knockoutteam");
+            Assert.Equal(Scenes.Sprites.Where(s => s.name != "Italy"), teams);
+            for (int i = 0; i < 3; i++)
+            {
+                semifinalists[i].Add(Store.semifinalOpponentImages[i].sprite);
+                Assert.Contains(Store.semifinalOpponentImages[i].sprite, new[] { teams[2 * i + 1], teams[2 * i + 2] });
+            }
+            finalists.Add(Array.IndexOf(Store.semifinalOpponentImages.Select(i => i.sprite).ToArray(), Store.finalOpponentImage.sprite));
+            Assert.All(Sprites("playerPos"), s => Assert.Equal("Italy", s.name));
+        }
+        Assert.All(semifinalists, s => Assert.Equal(2, s.Count));
+        Assert.Equal(new HashSet<int> { 1, 2 }, finalists);
     }
 
     [Fact]

@@ -64,6 +64,8 @@ public class ServiceTests : Play
         Assert.Equal(shown + 1, SelvatroAds.shown);
         PlayerPrefs.SetInt("ShowAds", 0);
         Scenes.Ads.ShowAd();
+        Engine.Frame(3000);
+        Assert.True(Scenes.Game.GetComponent<MenuHandler>().LevelCompleteMenu.gameObject.activeSelf);
         Assert.Equal(shown + 1, SelvatroAds.shown);
     }
 
