@@ -197,13 +197,13 @@ public static class Program
         }
     }
 
-    private static GameObject ShownMenu()
+    public static GameObject ShownMenu()
     {
         var store = Scenes.Store;
         return new[] { store.MainMenu, store.configMenu, store.configMenuSingle, store.QualifierMenu, store.groupMenu, store.KnockoutMenu }.Single(m => m.activeSelf);
     }
 
-    private static string Shown(GameObject[] entries) => entries.Single(e => e.activeSelf).name;
+    public static string Shown(GameObject[] entries) => entries.Single(e => e.activeSelf).name;
 
     public static string Flag(GameObject piece) => piece.GetComponent<MeshRenderer>().material.mainTexture?.name ?? "no flag";
 }

@@ -25,11 +25,10 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public float mass = 1f;
         public Vector3 velocity;
         public Vector3 angularVelocity;
 
-        public void AddForce(Vector3 force, ForceMode mode) => velocity = velocity + force / mass;
+        public void AddForce(Vector3 force, ForceMode mode) => velocity = velocity + force;
     }
 
     public class Rigidbody2D : Component { }

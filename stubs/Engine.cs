@@ -161,7 +161,7 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name;
-        public int buildIndex;
+        internal int buildIndex;
     }
 
     public static class SceneManager

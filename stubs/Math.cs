@@ -56,8 +56,6 @@ namespace UnityEngine
             this.w = w;
         }
 
-        public static Quaternion identity => new Quaternion(0f, 0f, 0f, 1f);
-
         public static Quaternion AngleAxis(float angle, Vector3 axis)
         {
             var unit = axis.normalized;

@@ -34,7 +34,7 @@ namespace UnityEngine
             all.Add(this);
         }
 
-        public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        internal bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value) => activeSelf = value;
 
@@ -80,7 +80,7 @@ namespace UnityEngine
         public Transform parent { get; private set; }
         public Vector3 localPosition;
         public Vector3 localScale = new Vector3(1f, 1f, 1f);
-        public Quaternion rotation = Quaternion.identity;
+        public Quaternion rotation = new Quaternion(0f, 0f, 0f, 1f);
 
         public Vector3 position
         {

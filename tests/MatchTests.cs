@@ -271,6 +271,6 @@ public class MatchTests : Play
         Open(1);
         Menu.onNext();
         Engine.Frame();
-        Assert.Equal(scene, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(scene, Application.loadedLevel);
     }
 }

@@ -10,11 +10,6 @@ public class MenuTests : Play
 {
     private static StoreHandler Store => Scenes.Store;
 
-    private static string[] ShownMenus() => new[] { Store.MainMenu, Store.configMenu, Store.configMenuSingle, Store.QualifierMenu, Store.groupMenu, Store.KnockoutMenu }
-        .Where(m => m.activeSelf).Select(m => m.name).ToArray();
-
-    private static GameObject[] Shown(GameObject[] entries) => entries.Where(e => e.activeSelf).ToArray();
-
     private static Sprite[] Sprites(string tag) => GameObject.FindGameObjectsWithTag(tag).Select(g => g.GetComponent<Image>().sprite).ToArray();
 
     [Fact]
@@ -22,17 +17,17 @@ public class MenuTests : Play
     {
         Engine.quitRequested = false;
         Open(0);
-        Assert.Equal(new[] { "MainMenu" }, ShownMenus());
+        Assert.Equal("MainMenu", Program.ShownMenu().name);
         foreach (var picker in new[] { Store.flagsP, Store.formationP, Store.Duration, Store.flagsPS, Store.flagsAIS, Store.formationPS, Store.formationAIS, Store.DurationS })
         {
-            Assert.Equal(new[] { picker[0] }, Shown(picker));
+            Assert.Equal(picker[0].name, Program.Shown(picker));
         }
         Store.onPlayMainmenu();
-        Assert.Equal(new[] { "ConfigMenu" }, ShownMenus());
+        Assert.Equal("ConfigMenu", Program.ShownMenu().name);
         Store.ShowConfigMenuSingle();
-        Assert.Equal(new[] { "ConfigMenuSingle" }, ShownMenus());
+        Assert.Equal("ConfigMenuSingle", Program.ShownMenu().name);
         Store.ShowMainMenu();
-        Assert.Equal(new[] { "MainMenu" }, ShownMenus());
+        Assert.Equal("MainMenu", Program.ShownMenu().name);
         Store.onQuit();
         Assert.True(Engine.quitRequested);
     }
@@ -43,7 +38,7 @@ public class MenuTests : Play
         Open(0);
         Store.cycleplane(1);
         Store.cycleplane(1);
-        Assert.Equal(new[] { Store.flagsP[2] }, Shown(Store.flagsP));
+        Assert.Equal(Store.flagsP[2].name, Program.Shown(Store.flagsP));
         Assert.Equal(2, PlayerPrefs.GetInt("flagP", 0));
     }
 
@@ -62,9 +57,9 @@ public class MenuTests : Play
         var entries = (GameObject[])typeof(StoreHandler).GetField(picker).GetValue(Store);
         Action<int> step = j => typeof(StoreHandler).GetMethod(cycle).Invoke(Store, new object[] { j });
         step(-1);
-        Assert.Equal(new[] { entries[^1] }, Shown(entries));
+        Assert.Equal(entries[^1].name, Program.Shown(entries));
         step(1);
-        Assert.Equal(new[] { entries[0] }, Shown(entries));
+        Assert.Equal(entries[0].name, Program.Shown(entries));
     }
 
     [Fact]
@@ -100,7 +95,7 @@ public class MenuTests : Play
         Store.cycleformP(1);
         Store.cycleDur(1);
         Store.onPlayConfigMenu();
-        Assert.Equal(new[] { menu }, ShownMenus());
+        Assert.Equal(menu, Program.ShownMenu().name);
         var locks = level < 4 ? Store.locksQualifier : level < 7 ? Store.locksGroup : new Image[0];
         Assert.Equal(opened, locks.Count(l => !l.gameObject.activeSelf));
         Assert.Equal("Spain", Sprites("playerPos")[0].name);
@@ -116,7 +111,7 @@ public class MenuTests : Play
             Open(0);
             press();
             Engine.Frame();
-            Assert.Equal(scene, SceneManager.GetActiveScene().buildIndex);
+            Assert.Equal(scene, Application.loadedLevel);
         }
     }
 
