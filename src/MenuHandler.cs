@@ -32,7 +32,7 @@ public class MenuHandler : MonoBehaviour {
     private int flagAI;
     void Start () {
         Scene scene = SceneManager.GetActiveScene();
-        scenename = scene.name.ToString();
+        scenename = scene.name;
         levelCounter = PlayerPrefs.GetInt("levelnum", 0);
         gameended = false;
         int durationIndex = PlayerPrefs.GetInt("Duration", 0);

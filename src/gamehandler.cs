@@ -40,7 +40,7 @@ public class gamehandler : MonoBehaviour {
             AudioListener.volume = 1;
         }
         Scene scene = SceneManager.GetActiveScene();
-        scenename = scene.name.ToString();
+        scenename = scene.name;
         counter = PlayerPrefs.GetInt("FormP", 0);
         counterflags = PlayerPrefs.GetInt("flagP", 0);
         time = 0; //reset time

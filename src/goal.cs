@@ -14,7 +14,7 @@ public class goal : MonoBehaviour {
 	void Start () {
         opponentHandler = GameObject.FindGameObjectWithTag("opponentHandler");
         Scene scene = SceneManager.GetActiveScene();
-        scenename = scene.name.ToString();
+        scenename = scene.name;
         audiogoal = gamehandler.GetComponent<AudioSource>();
 	}
 	
