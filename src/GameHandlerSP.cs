@@ -138,7 +138,7 @@ public class GameHandlerSP : MonoBehaviour
     {
         rb.velocity = new Vector3(0f, 0f, 0f);
         rb.angularVelocity = new Vector3(0.0f, 0.0f, 0.0f);
-        football.transform.rotation = (Quaternion.Euler(new Vector3(0, 0, 0)));
+        football.transform.rotation = Quaternion.Euler(new Vector3(0, 0, 0));
         football.transform.position = startpos.transform.position;
     }
 
