@@ -72,11 +72,9 @@ public class inputplayer : MonoBehaviour {
     {
         if (enabled)//if input is on
         { 
-            // This local firpos shadows the field, so the press position saved in OnMouseDown is
-            // kept.
-            Vector3 firpos = Input.mousePosition; 
-            Vector3 secpos = Camera.main.WorldToScreenPoint(child.transform.position); //position of chlld/ shooting arrow
-            Vector3 forDir = firpos - secpos;
+            Vector3 mousepos = Input.mousePosition; 
+            Vector3 arrowpos = Camera.main.WorldToScreenPoint(child.transform.position); //position of chlld/ shooting arrow
+            Vector3 forDir = mousepos - arrowpos;
             // calculate intensity of drag
             // clamp values between 0.1 and 0.8 
             draging = Mathf.Clamp((forDir / 400f).magnitude, 0.1f, 0.8f);

@@ -71,10 +71,9 @@ public class inputplayerSP : MonoBehaviour {
     {
         if (enabled)//if input is on
         {
-            // A local copy that shadows the field, so the press position stays untouched.
-            Vector3 firpos = Input.mousePosition;
-            Vector3 secpos = Camera.main.WorldToScreenPoint(child.transform.position); //position of chlld/ shooting arrow
-            Vector3 forDir = firpos - secpos;
+            Vector3 mousepos = Input.mousePosition;
+            Vector3 arrowpos = Camera.main.WorldToScreenPoint(child.transform.position); //position of chlld/ shooting arrow
+            Vector3 forDir = mousepos - arrowpos;
             // calculate intensity of drag
             // clamp values between 0.1 and 0.8 
             draging = Mathf.Clamp((forDir / 400f).magnitude, 0.1f, 0.8f);
